@@ -12,7 +12,7 @@ public class FireMissile : MonoBehaviour {
 
 	public Transform Target;
 	public float distance;
-	public float firingAngle = 360.0f;
+	public float firingAngle = 45.0f;
 	public float gravity = 9.8f;
 	public GameObject Effect;
 

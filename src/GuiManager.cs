@@ -53,6 +53,7 @@ public class GuiManager : MonoBehaviour {
 	void Awake()
 	{
 		currentIndex = PlayerPrefs.GetInt("Country");
+		source = GetComponent<AudioSource>();
 
 	}
 	// Use this for initialization
@@ -108,8 +109,9 @@ public class GuiManager : MonoBehaviour {
 
 		missile.GetComponent<Renderer>().material.mainTexture = MissileTexture[currentIndex];
 
-		// fail stays true until ShowComplete clears it three seconds later.
-		if (FireMissile.fail == true) {
+		// fail stays true until ShowComplete clears it three seconds later; one ShowComplete is
+		// queued for it.
+		if (FireMissile.fail == true && !IsInvoking("ShowComplete")) {
 				
 				Invoke("ShowComplete", 3);
 				source.PlayOneShot(shootSound);

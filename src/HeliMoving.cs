@@ -25,7 +25,7 @@ public class HeliMoving : MonoBehaviour
 
 		if (distance <= 2) {
 			currentIndex++;
-			if (currentIndex >= wayPoints.Length - 1) {
+			if (currentIndex >= wayPoints.Length) {
 				currentIndex = 0;
 			}
 		}

@@ -16,12 +16,12 @@ public class SoliderMovement : MonoBehaviour {
 		float distance = Vector3.Distance(this.transform.position,wayPoints[currentIndex].position);
 		if(distance <= 1)
 			currentIndex++;
-		this.transform.LookAt(wayPoints[currentIndex].transform);
-		this.transform.position = Vector3.MoveTowards(this.transform.position,wayPoints[currentIndex].transform.position, speed * Time.deltaTime);
-		// The index wraps to 0 as soon as it reaches Length-1.
-		if(currentIndex >= wayPoints.Length-1)
+		// The index wraps to 0 once it passes the last waypoint.
+		if(currentIndex >= wayPoints.Length)
 		{
 		currentIndex = 0;
 		}
+		this.transform.LookAt(wayPoints[currentIndex].transform);
+		this.transform.position = Vector3.MoveTowards(this.transform.position,wayPoints[currentIndex].transform.position, speed * Time.deltaTime);
 	}
 }

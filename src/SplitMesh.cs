@@ -53,14 +53,13 @@ public class SplitMesh : MonoBehaviour {
 		for (int submesh = 0; submesh < M.subMeshCount; submesh++)
 		{
 			int[] indices = M.GetTriangles(submesh);
-			// Every 10 indices make one fragment, and only the first three vertices form its
-			// triangle.
-			for( int i=0;i<indices.Length ; i+=10)
+			// Every 3 indices make one fragment: one triangle.
+			for( int i=0;i<indices.Length ; i+=3)
 			{
-				Vector3[] newVerts = new Vector3[10];
-				Vector3[] newNormals = new Vector3[10];
-				Vector2[] newUvs = new Vector2[10];
-				for (int n = 0; n <10; n++)
+				Vector3[] newVerts = new Vector3[3];
+				Vector3[] newNormals = new Vector3[3];
+				Vector2[] newUvs = new Vector2[3];
+				for (int n = 0; n <3; n++)
 				{
 					int index = indices[i + n];
 					newVerts[n] = verts[index];
@@ -77,7 +76,7 @@ public class SplitMesh : MonoBehaviour {
 				// side.
 				mesh.triangles = new int[] { 0, 1, 2, 2, 1, 0 };
 
-				GameObject GO = new GameObject("Triangle " + (i/10));
+				GameObject GO = new GameObject("Triangle " + (i/3));
 				GO.transform.position = transform.position;
 				GO.transform.rotation = transform.rotation;
 				GO.AddComponent<MeshRenderer>().material = MR.materials[submesh];

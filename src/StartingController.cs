@@ -49,7 +49,8 @@ public class StartingController : MonoBehaviour {
 		{
 			TargetText.SetActive(true);
 			
-			Invoke("Action",15);
+			if (!IsInvoking("Action"))
+				Invoke("Action",15);
 		}
 		
 		else if (skipAnim)

@@ -37,8 +37,9 @@ public class mainMenu : MonoBehaviour {
 	
 
 
-		// Country is reset to 21 on every load; only SelectCountry overrides it.
-		PlayerPrefs.SetInt("Country",21);
+		// Country is 21 until SelectCountry picks one.
+		if (PlayerPrefs.GetInt("CounterSelected") != 1)
+			PlayerPrefs.SetInt("Country",21);
 
 		if (PlayerPrefs.GetInt("ads") == 1) {
 
