@@ -15,7 +15,7 @@ public class FailScript : MonoBehaviour {
     void Update() {
 
         // Checked every frame so the icons follow any change to the sound setting.
-        if (GuiManager.soundOffbool) {
+        if (!GuiManager.soundOffbool) {
 
             soundOff.SetActive(false);
             soundOn.SetActive(true);

@@ -56,6 +56,9 @@ public class FireMissile : MonoBehaviour {
 			Effect.SetActive(true);
 			hit = true;
 			Destroy(missile);
+			// The flight and these checks end with the missile.
+			StopAllCoroutines();
+			enabled = false;
 		} 
 		else if (distance <= 20) {
 			

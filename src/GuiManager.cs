@@ -123,7 +123,8 @@ public class GuiManager : MonoBehaviour {
 		// The bar shows the fraction of time left, e.g. 30 of 60 seconds fills it halfway.
 		TimeBar.fillAmount = speed / currentTime;
 
-		if (speed <= 0 || FailScript.killIt) {
+		// The fail freezes time, so this runs once, and once more only after a Resume.
+		if ((speed <= 0 || FailScript.killIt) && Time.timeScale > 0) {
 				
 				LevelFail.SetActive (true);
 				FailScript.killIt = false;
@@ -185,7 +186,7 @@ public class GuiManager : MonoBehaviour {
 
 		}
 		
-		if (Input.GetKey( KeyCode.Escape)) {
+		if (Input.GetKeyDown( KeyCode.Escape)) {
 			Pause();
 		}
 
@@ -328,6 +329,11 @@ public class GuiManager : MonoBehaviour {
 			timerLoading = -1;
 			a.loadInterstitial ();
 		}
+	}
+
+	void OnDestroy ()
+	{
+		Admob.Instance ().interstitialEventHandler -= AdClose;
 	}
 
 

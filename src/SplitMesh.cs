@@ -92,7 +92,8 @@ public class SplitMesh : MonoBehaviour {
 		MR.enabled = false;
 		yield return new WaitForSeconds (0.1f);
 		Time.timeScale=1;
-		Destroy (gameObject);
+		// Kept until after Finish at 0.2 s, as destroying this object cancels that Invoke.
+		Destroy (gameObject, 0.2f);
 	}
 
 	void Finish()

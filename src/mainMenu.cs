@@ -81,7 +81,7 @@ public class mainMenu : MonoBehaviour {
 		
 
 		// Icons follow the shared flag every frame, so changes from other scenes show here too.
-		if (GuiManager.soundOffbool) {
+		if (!GuiManager.soundOffbool) {
 			
 			soundOff.SetActive (false);
 			soundOn.SetActive (true);
@@ -171,6 +171,10 @@ public class mainMenu : MonoBehaviour {
 			// Reload so another interstitial is ready for the next request.
 			a.loadInterstitial();
 		}
+	}
+
+	void OnDestroy(){
+		Admob.Instance().interstitialEventHandler -= AdClose;
 	}
 	public void Yes(){
 		Application.Quit ();

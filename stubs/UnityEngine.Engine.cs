@@ -13,7 +13,7 @@ namespace UnityEngine
 		public static readonly List<string> Lines = new List<string>();
 		public static bool Echo, Quit;
 		internal static readonly List<(MonoBehaviour target, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
-		static readonly List<(MonoBehaviour owner, IEnumerator routine, int frame, float until)> routines = new List<(MonoBehaviour, IEnumerator, int, float)>();
+		internal static readonly List<(MonoBehaviour owner, IEnumerator routine, int frame, float until)> routines = new List<(MonoBehaviour, IEnumerator, int, float)>();
 		static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
 		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		static readonly HashSet<string> errors = new HashSet<string>();
@@ -151,8 +151,13 @@ namespace UnityEngine
 				Print($"{e.GetType().Name}: {e.Message}");
 		}
 
+		/// <summary>
+		/// Unloads the scene, each script that woke getting OnDestroy, and builds the one asked for.
+		/// </summary>
 		static void Open()
 		{
+			foreach (var b in Objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.awoken).ToList())
+				Call(b, "OnDestroy");
 			Objects.Clear();
 			invokes.Clear();
 			routines.Clear();
@@ -212,6 +217,9 @@ namespace UnityEngine
 		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 
 		public static bool GetKey(KeyCode key) => held.Contains(key);
+
+		/// <summary>A key is held for one frame here, the frame it goes down.</summary>
+		public static bool GetKeyDown(KeyCode key) => held.Contains(key);
 
 		/// <summary>No virtual buttons are mapped here.</summary>
 		public static bool GetButtonDown(string buttonName) => false;

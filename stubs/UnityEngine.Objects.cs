@@ -86,6 +86,7 @@ namespace UnityEngine
 		public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.target == this && i.method == methodName);
 		public void StartCoroutine(IEnumerator routine) => Engine.Advance(this, routine);
 		public void StartCoroutine(string methodName) => Engine.Call(this, methodName);
+		public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.owner == this);
 	}
 
 	public class WaitForSeconds

@@ -1,4 +1,4 @@
-// Stand-in for the AdMob plug-in (admob): banners kept by name; loadInterstitial makes one ready, showInterstitial shows it and reports it closed, as a player closing it.
+// Stand-in for the AdMob plug-in (admob): banners kept by name, each request counted; loadInterstitial makes one ready, showInterstitial shows it and reports it closed, as a player closing it.
 using UnityEngine;
 
 namespace admob
@@ -18,6 +18,7 @@ namespace admob
 	{
 		internal static Admob instance;
 		public readonly SortedSet<string> banners = new SortedSet<string>();
+		public int bannerRequests;
 		bool ready;
 
 		public event AdmobEventHandler interstitialEventHandler;
@@ -26,7 +27,11 @@ namespace admob
 
 		public void initAdmob(string bannerID, string interstitialID) { }
 
-		public void showBannerRelative(AdSize size, AdPosition position, int marginY, string instanceName) => banners.Add(instanceName);
+		public void showBannerRelative(AdSize size, AdPosition position, int marginY, string instanceName)
+		{
+			banners.Add(instanceName);
+			bannerRequests++;
+		}
 
 		public void removeBanner(string instanceName) => banners.Remove(instanceName);
 

@@ -112,15 +112,17 @@ public class JobTests : IDisposable
 	public void Job05_SoundOffHoldsInEveryScene()
 	{
 		Start("MainMenu");
-		Do("click SoundOff");
+		Do("click SoundOn");
 		Assert.True(AudioListener.pause);
-		Assert.True(Shown("SoundOn"));
+		Assert.True(Shown("SoundOff"));
+		Assert.False(Shown("SoundOn"));
 		Do("click Play", "wait 1.1", "click Level1", "click Play", "click Skip", "wait 0.1");
 		Assert.True(AudioListener.pause);
-		Assert.False(Shown("SoundOff"));
-		Do("click SoundOn", "wait 0.1");
+		Assert.False(Shown("SoundOn"));
+		Do("click SoundOff", "wait 0.1");
 		Assert.False(AudioListener.pause);
-		Assert.True(Shown("SoundOff"));
+		Assert.True(Shown("SoundOn"));
+		Assert.False(Shown("SoundOff"));
 	}
 
 	[Fact]
@@ -227,6 +229,9 @@ public class JobTests : IDisposable
 		Do("wait 61");
 		Assert.True(Shown("LevelFail"));
 		Assert.Equal(0, Time.timeScale);
+		int requested = admob.Admob.Instance().bannerRequests;
+		Do("wait 1");
+		Assert.Equal(requested, admob.Admob.Instance().bannerRequests);
 	}
 
 	[Fact]
@@ -287,6 +292,7 @@ public class JobTests : IDisposable
 		Assert.True(Shown("LevelComplete"));
 		Assert.Equal(100, Pref("Score"));
 		Assert.Equal(1, Get("Scripts").GetComponent<AudioSource>().played);
+		Assert.DoesNotContain(Engine.Lines, l => l.StartsWith("MissingReferenceException"));
 		Do("click Next");
 		Assert.Equal("LevelSelection", Scene);
 	}
