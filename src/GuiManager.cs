@@ -119,7 +119,6 @@ public class GuiManager : MonoBehaviour {
 
 
 		speed -= Time.deltaTime;
-		int sec = ((int)speed - 20);
 		// The bar shows the fraction of time left, e.g. 30 of 60 seconds fills it halfway.
 		TimeBar.fillAmount = speed / currentTime;
 
