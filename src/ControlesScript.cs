@@ -45,7 +45,7 @@ public class ControlesScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 				
 
 	}
