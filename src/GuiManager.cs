@@ -36,10 +36,10 @@ public class GuiManager : MonoBehaviour {
 	public AudioClip shootSound;
 	private AudioSource source;
 
-	private bool adBool;
-	private bool adBool1;
-	private bool adBool2;
-	private bool adBool3;
+	private bool loadingAdAllowed;
+	private bool completeAdAllowed;
+	private bool failAdAllowed;
+	private bool pauseAdAllowed;
 
 	public Texture[] MissileTexture;
 	private int currentIndex;
@@ -60,12 +60,11 @@ public class GuiManager : MonoBehaviour {
 	void Start () {
 
 	
-		// Each adBool allows one interstitial per scene load for loading, complete, fail and
-		// pause.
-		adBool = true;
-		adBool1 = true;
-		adBool2 = true;
-		adBool3 = true;
+		// Each of these allows one interstitial per scene load, for loading, complete, fail and pause.
+		loadingAdAllowed = true;
+		completeAdAllowed = true;
+		failAdAllowed = true;
+		pauseAdAllowed = true;
 
 		if(soundOffbool == true)
 		{
@@ -131,30 +130,30 @@ public class GuiManager : MonoBehaviour {
 			Admob.Instance ().showBannerRelative (AdSize.MediumRectangle,AdPosition.BOTTOM_LEFT,0,"fail2");
 				// An "ads" pref of 1 turns interstitials off; otherwise the order is AdMob,
 				// Heyzap, Unity Ads, then StartApp.
-				if (adBool2 && PlayerPrefs.GetInt("ads")!= 1){
+				if (failAdAllowed && PlayerPrefs.GetInt("ads")!= 1){
 					
 					
 					if(Admob.Instance().isInterstitialReady()){
 						Admob.Instance().showInterstitial(); 
-						adBool2 = false;
+						failAdAllowed = false;
 					}
 					
 					else if(HZInterstitialAd.IsAvailable())
 					{
 						HZInterstitialAd.Show();
 						HZInterstitialAd.Fetch();
-						adBool2 = false;
+						failAdAllowed = false;
 					}
 					else if (Advertisement.IsReady()) { 
 						
 						Advertisement.Show();   
-						adBool2 = false;
+						failAdAllowed = false;
 						
 					}
 					else{
 						StartAppWrapper.showAd();
 						StartAppWrapper.loadAd();
-						adBool2 = false;
+						failAdAllowed = false;
 					}
 				}
 				
@@ -169,11 +168,11 @@ public class GuiManager : MonoBehaviour {
 			// 0.17 per second over the 6-second timerLoading reaches about 1.02, so the bar fills
 			// right as the screen hides.
 			loadingBar.fillAmount += 0.17f * Time.deltaTime;
-			if (adBool && PlayerPrefs.GetInt("ads")!= 1) {
+			if (loadingAdAllowed && PlayerPrefs.GetInt("ads")!= 1) {
 				
 				if(Admob.Instance().isInterstitialReady()){
 					Admob.Instance().showInterstitial();  
-					adBool = false;
+					loadingAdAllowed = false;
 				}
 
 				
@@ -202,7 +201,7 @@ public class GuiManager : MonoBehaviour {
 		speed = 1000;
 		currentTime = 1000;
 		FireMissile.fail = false;
-		if (adBool1 && PlayerPrefs.GetInt("ads")!= 1) {
+		if (completeAdAllowed && PlayerPrefs.GetInt("ads")!= 1) {
 
 				Admob.Instance ().removeBanner ("gamePlay");
 				Admob.Instance ().showBannerRelative (AdSize.MediumRectangle,AdPosition.BOTTOM_LEFT, 0, "complete");
@@ -213,13 +212,13 @@ public class GuiManager : MonoBehaviour {
 				// Here the fallback order is AdMob, Unity Ads, Heyzap, then StartApp.
 				if(Admob.Instance().isInterstitialReady()){
 						Admob.Instance().showInterstitial(); 
-						adBool1 = false;
+						completeAdAllowed = false;
 							}
 		
 				else if (Advertisement.IsReady ()) { 
 								
 							Advertisement.Show ();   
-							adBool1 =false;
+							completeAdAllowed =false;
 							
 				}
 				
@@ -227,12 +226,12 @@ public class GuiManager : MonoBehaviour {
 				{
 							HZInterstitialAd.Show();
 							HZInterstitialAd.Fetch();
-							adBool1 = false;
+							completeAdAllowed = false;
 				}
 				else{
 					StartAppWrapper.showAd();
 					StartAppWrapper.loadAd();
-					adBool1 = false;
+					completeAdAllowed = false;
 				}	
 				
 		}
@@ -244,16 +243,16 @@ public class GuiManager : MonoBehaviour {
 		PausePanel.SetActive (true);
 		Admob.Instance ().removeBanner ("gamePlay");
 		Admob.Instance ().showBannerRelative (AdSize.MediumRectangle, AdPosition.BOTTOM_LEFT, 0, "pause");
-		if (adBool3 && PlayerPrefs.GetInt("ads")!= 1) {
+		if (pauseAdAllowed && PlayerPrefs.GetInt("ads")!= 1) {
 		
 			if(Admob.Instance().isInterstitialReady()){
 				Admob.Instance().showInterstitial(); 
-				adBool3 = false;
+				pauseAdAllowed = false;
 			}
 			else if (Advertisement.IsReady ()) { 
 				
 				Advertisement.Show ();   
-				adBool3 =false;
+				pauseAdAllowed =false;
 				
 			}
 				
@@ -261,12 +260,12 @@ public class GuiManager : MonoBehaviour {
 			{
 				HZInterstitialAd.Show();
 				HZInterstitialAd.Fetch();
-				adBool3 = false;
+				pauseAdAllowed = false;
 			}
 			else{
 				StartAppWrapper.showAd();
 				StartAppWrapper.loadAd();
-				adBool3 = false;
+				pauseAdAllowed = false;
 			}	
 		}
 		// Freezes scaled time; Resume sets it back to 1.

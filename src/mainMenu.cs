@@ -20,7 +20,7 @@ public class mainMenu : MonoBehaviour {
 
 
 	float timer;
-	bool adBool;
+	bool loadingAdAllowed;
 
 
 	public Image LoadingBar;
@@ -30,7 +30,7 @@ public class mainMenu : MonoBehaviour {
 		
 
 		Time.timeScale = 1;
-		adBool = true;
+		loadingAdAllowed = true;
 		timer = 6;
 		LoadingBar.fillAmount = 0;
 
@@ -100,13 +100,13 @@ public class mainMenu : MonoBehaviour {
 			LoadingBar.fillAmount +=  .17f * Time.deltaTime;
 			Loading.SetActive(true);
 
-			// adBool limits this path to one interstitial per scene load; ads set to 1 suppresses
-			// all of them.
-			if (adBool && PlayerPrefs.GetInt ("ads") != 1) {
+			// loadingAdAllowed limits this path to one interstitial per scene load; ads set to 1
+			// suppresses all of them.
+			if (loadingAdAllowed && PlayerPrefs.GetInt ("ads") != 1) {
 
 				if (Admob.Instance ().isInterstitialReady ()) {
 					Admob.Instance ().showInterstitial ();
-					adBool = false;
+					loadingAdAllowed = false;
 				}
 			}
 
