@@ -42,7 +42,7 @@ public class GuiManager : MonoBehaviour {
 	private bool pauseAdAllowed;
 
 	public Texture[] MissileTexture;
-	private int currentIndex;
+	private int countryIndex;
 
 	public static bool soundOffbool;
 
@@ -52,7 +52,7 @@ public class GuiManager : MonoBehaviour {
 	public static bool mainadd;
 	void Awake()
 	{
-		currentIndex = PlayerPrefs.GetInt("Country");
+		countryIndex = PlayerPrefs.GetInt("Country");
 		source = GetComponent<AudioSource>();
 
 	}
@@ -106,7 +106,7 @@ public class GuiManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		missile.GetComponent<Renderer>().material.mainTexture = MissileTexture[currentIndex];
+		missile.GetComponent<Renderer>().material.mainTexture = MissileTexture[countryIndex];
 
 		// fail stays true until ShowComplete clears it three seconds later; one ShowComplete is
 		// queued for it.
