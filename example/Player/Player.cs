@@ -1,4 +1,4 @@
-// The engine's part for the game's scripts: loads the scenes that Scenes.cs builds, runs the frame loop and takes the typed commands of shared/design.md, one a line.
+// The engine's part for the game's scripts: loads the scenes that Scenes.cs builds, runs the frame loop and takes the typed commands that the README lists, one a line.
 using UnityEngine;
 using UnityEngine.UI;
 

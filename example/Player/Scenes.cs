@@ -1,4 +1,4 @@
-// The build's scenes, made in code as the engine would load them: the objects that the scripts' fields name, with blank placeholder art, and the on-screen buttons of shared/design.md.
+// The build's scenes, made in code as the engine would load them: the objects that the scripts' fields name, with blank placeholder art, and the on-screen buttons that the typed commands press.
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,4 @@
-// The jobs of shared/design.md, one test each, then the rules and branches they rest on: every test
+// One test for each thing the game does, then the rules and branches those rest on: every test
 // loads a scene from the example's list and plays it with the example's own commands.
 using UnityEngine;
 using UnityEngine.UI;
@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests : IDisposable
+public class GameTests : IDisposable
 {
 	readonly string prefs = Path.GetTempFileName();
 
@@ -38,7 +38,7 @@ public class JobTests : IDisposable
 	static void Launch() => Do("click Skip", "drive 0 20", "wait 10.5", "click Fire");
 
 	[Fact]
-	public void Job01_LoadingScreenEndsWithTheInterstitialAndOneMoreComesAfterALevel()
+	public void LoadingScreenEndsWithTheInterstitialAndOneMoreComesAfterALevel()
 	{
 		Start("MainMenu");
 		Assert.Equal(1, Interstitials);
@@ -68,7 +68,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job02_CountryIsPickedOnceKeptOverARestartAndWornByTheMissile()
+	public void CountryIsPickedOnceKeptOverARestartAndWornByTheMissile()
 	{
 		Start("MainMenu");
 		Assert.True(Shown("CountryPanel"));
@@ -83,7 +83,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job03_EscapeAsksToQuitNoStaysYesQuits()
+	public void EscapeAsksToQuitNoStaysYesQuits()
 	{
 		Start("MainMenu", "CounterSelected=1");
 		Do("key Escape");
@@ -98,7 +98,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job04_InfoPanelAndTheThreeLinks()
+	public void InfoPanelAndTheThreeLinks()
 	{
 		Start("MainMenu");
 		Do("click Info");
@@ -109,7 +109,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job05_SoundOffHoldsInEveryScene()
+	public void SoundOffHoldsInEveryScene()
 	{
 		Start("MainMenu");
 		Do("click SoundOn");
@@ -126,7 +126,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job06_PlayOpensTheLevelSelectionOneSecondLater()
+	public void PlayOpensTheLevelSelectionOneSecondLater()
 	{
 		Start("MainMenu");
 		Do("click Play", "wait 0.9");
@@ -136,7 +136,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job07_ALevelStaysLockedUntilTheOneBeforeIsDone()
+	public void ALevelStaysLockedUntilTheOneBeforeIsDone()
 	{
 		Start("LevelSelection");
 		Assert.True(Shown("Lock1"));
@@ -150,7 +150,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job08_BriefingAchievementPlayAndBack()
+	public void BriefingAchievementPlayAndBack()
 	{
 		Start("LevelSelection", "one=1 two=1");
 		Do("click Level3");
@@ -173,7 +173,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job09_TotalScoreIsPostedWhenTheLevelSelectionOpens_OnlyWhenSignedIn()
+	public void TotalScoreIsPostedWhenTheLevelSelectionOpens_OnlyWhenSignedIn()
 	{
 		Start("LevelSelection", "Score=300");
 		Assert.Equal(new[] { "score CgkIu8f40vIFEAIQBQ 300" }, Social.Reported);
@@ -184,7 +184,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job10_IntroShowsTheTargetAndEnds15SecondsLater()
+	public void IntroShowsTheTargetAndEnds15SecondsLater()
 	{
 		Start("Level1");
 		Do("wait 8");
@@ -200,7 +200,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job11_GearBlinksTheReverseLightAndTheHandbrakeHolds()
+	public void GearBlinksTheReverseLightAndTheHandbrakeHolds()
 	{
 		Start("Level1");
 		Do("click Skip", "wait 0.1", "click Forward");
@@ -220,7 +220,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job12_TimeBarRunsDownAndTimeOutFails()
+	public void TimeBarRunsDownAndTimeOutFails()
 	{
 		Start("Level1");
 		Do("click Skip", "wait 60");
@@ -245,7 +245,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job13_PauseResumeRestartAndMenu()
+	public void PauseResumeRestartAndMenu()
 	{
 		Start("Level1");
 		Do("click Skip", "wait 0.1", "click Pause");
@@ -262,7 +262,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job14_LaunchPointHidesTheControlsHoldsTheLauncherAndSavesProgress()
+	public void LaunchPointHidesTheControlsHoldsTheLauncherAndSavesProgress()
 	{
 		Start("Level1");
 		Do("wait 23.5", "drive 0 20", "wait 5");
@@ -279,7 +279,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job15_TheMissileArcsOntoTheBaseAndTheLevelCompletesOnce()
+	public void TheMissileArcsOntoTheBaseAndTheLevelCompletesOnce()
 	{
 		Start("Level1");
 		Launch();
@@ -298,7 +298,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job16_TheBaseSplitsIntoTrianglesThatFlyApartAndVanish()
+	public void TheBaseSplitsIntoTrianglesThatFlyApartAndVanish()
 	{
 		Start("Level1");
 		Launch();
@@ -312,7 +312,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job17_HelicoptersComeWithTheZoneAndPatrol()
+	public void HelicoptersComeWithTheZoneAndPatrol()
 	{
 		Start("Level1");
 		Assert.False(Shown("Helicopter"));
@@ -323,7 +323,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job18_SoldiersPatrol()
+	public void SoldiersPatrol()
 	{
 		Start("Level1");
 		Do("wait 7.5");
@@ -333,7 +333,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job19_TheArrowTurnsTowardTheLaunchPoint()
+	public void TheArrowTurnsTowardTheLaunchPoint()
 	{
 		Start("Level1");
 		Do("wait 0.1");
@@ -342,7 +342,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job20_TheDoorOpensWithin20()
+	public void TheDoorOpensWithin20()
 	{
 		Start("Level1");
 		Do("click Skip", "drive 0 20", "wait 2");
@@ -352,7 +352,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void Job21_TheTargetTextIsTypedLetterByLetter()
+	public void TheTargetTextIsTypedLetterByLetter()
 	{
 		Start("Level1");
 		Do("wait 8.3");
